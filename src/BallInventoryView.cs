@@ -1,0 +1,8 @@
+using UnityEngine;
+
+/// <summary>
+/// A view component with no members.
+/// </summary>
+public class BallInventoryView : MonoBehaviour
+{
+}

@@ -1,0 +1,9 @@
+using UnityEngine;
+
+/// <summary>
+/// Adds nothing to InventorySelectButton.
+/// </summary>
+public class ItemInventorySelectButton : InventorySelectButton
+{
+
+}

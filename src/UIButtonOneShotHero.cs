@@ -1,0 +1,11 @@
+using UnityEngine;
+
+public class UIButtonOneShotHero : MonoBehaviour {
+
+  public void SetGameMode() {
+    // Stored with underscores, unlike "Arcade"; whatever reads SelectedMode must compare against
+    // this exact spelling.
+    Game.Instance.SelectedMode = "One_Shot_Hero";
+  }
+
+}
