@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using UnityEngine;
 using Object = UnityEngine.Object;
 
@@ -20,4 +21,40 @@ public enum MessengerMode {
 
 public enum PowerUpType{
 	DoublePoints, WiderHoop, AdditionalMultiplier, AdditionalBall,AdditionalTime
+}
+
+/// <summary>
+/// Hands an event to every listener added under its name. An event nobody listens to does nothing.
+/// </summary>
+static public class Messenger {
+	static internal Dictionary<string, Delegate> eventTable = new Dictionary<string, Delegate>();
+
+	static public void AddListener(string eventType, Callback handler) {
+		Delegate d;
+		eventTable.TryGetValue(eventType, out d);
+		eventTable[eventType] = Delegate.Combine(d, handler);
+	}
+
+	static public void RemoveListener(string eventType, Callback handler) {
+		Delegate d;
+		if (eventTable.TryGetValue(eventType, out d)) {
+			eventTable[eventType] = Delegate.Remove(d, handler);
+		}
+	}
+
+	static public void Broadcast(string eventType) {
+		Delegate d;
+		if (eventTable.TryGetValue(eventType, out d) && d is Callback) {
+			((Callback)d)();
+		}
+	}
+}
+
+static public class Messenger<T, U> {
+	static public void Broadcast(string eventType, T arg1, U arg2) {
+		Delegate d;
+		if (Messenger.eventTable.TryGetValue(eventType, out d) && d is Callback<T, U>) {
+			((Callback<T, U>)d)(arg1, arg2);
+		}
+	}
 }

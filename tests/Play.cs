@@ -1,0 +1,65 @@
+using System;
+using System.Collections;
+using System.IO;
+using System.Reflection;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+/// <summary>Starts each case as a new run of the game would: no scene, no saved data, fresh singletons.</summary>
+public abstract class Play : IDisposable
+{
+	protected readonly string PrefsPath = Path.Combine(Path.GetTempPath(), "prefs-" + Guid.NewGuid().ToString("N") + ".txt");
+
+	protected Play()
+	{
+		Environment.SetEnvironmentVariable("PLAYERPREFS_PATH", PrefsPath);
+		Environment.SetEnvironmentVariable("PLAY_GAMES_USER", null);
+		UnityEngine.Engine.Reset();
+		UnityEngine.Engine.SceneLoader = Scenes.Build;
+		UnityEngine.Random.seed = 7;
+		SetStatic(typeof(PlayerData), "_instance", null);
+		SetStatic(typeof(Game), "_instance", null);
+		SetStatic(typeof(SoundManager), "_instance", null);
+		SetStatic(typeof(Achievements.Achieve), "_instance", new Achievements.Achieve());
+		SetStatic(typeof(GooglePlayGames.PlayGamesPlatform), "_instance", null);
+		((IDictionary)GetStatic(typeof(Messenger), "eventTable")).Clear();
+		object loggedIn = GetStatic(typeof(Soomla.Profile.SoomlaProfile), "_loggedIn");
+		loggedIn.GetType().GetMethod("Clear").Invoke(loggedIn, null);
+		Localization.language = "English";
+	}
+
+	public void Dispose()
+	{
+		UnityEngine.Engine.Reset();
+		File.Delete(PrefsPath);
+	}
+
+	private static object GetStatic(Type t, string field)
+	{
+		return t.GetField(field, BindingFlags.Static | BindingFlags.NonPublic).GetValue(null);
+	}
+
+	private static void SetStatic(Type t, string field, object value)
+	{
+		t.GetField(field, BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, value);
+	}
+
+	/// <summary>Runs host commands and gives what they printed.</summary>
+	protected static string Host(params string[] commands)
+	{
+		TextWriter console = Console.Out;
+		StringWriter output = new StringWriter();
+		Console.SetOut(output);
+		try
+		{
+			foreach (string command in commands)
+				Program.Execute(command);
+		}
+		finally
+		{
+			Console.SetOut(console);
+		}
+		return output.ToString();
+	}
+}
