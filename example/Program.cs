@@ -12,6 +12,7 @@ public static class Program
 	{
 		Engine.SceneLoader = Scenes.Build;
 		Scenes.Build("MainMenu");
+		Engine.Frame();
 		string line;
 		while (!Engine.QuitRequested && (line = Console.ReadLine()) != null)
 		{
@@ -36,6 +37,7 @@ public static class Program
 		{
 			case "load/2":
 				Application.LoadLevel(w[1]);
+				Engine.Frame();
 				Engine.Frame();
 				return;
 			case "wait/2":

@@ -20,6 +20,7 @@ public class PanelMainMenu : MonoBehaviour
     // Use this for initialization
     void Start()
     {
+        GooglePlayGames.PlayGamesPlatform.Activate();
         googleAnalytics.LogScreen(new AppViewHitBuilder().SetScreenName("Main Menu"));
         // Achieve is a shared instance, so the guard keeps a second visit to the menu from
         // defining the same properties and achievements again.

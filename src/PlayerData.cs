@@ -36,7 +36,10 @@ public class PlayerData {
 	public static PlayerData Instance{
 		get{
 			if(_instance == null)
+			{
 				_instance = new PlayerData();
+				_instance.LoadFromDisk();
+			}
 
 			return _instance;
 		}

@@ -15,9 +15,15 @@ public abstract class Play : IDisposable
 	{
 		Environment.SetEnvironmentVariable("PLAYERPREFS_PATH", PrefsPath);
 		Environment.SetEnvironmentVariable("PLAY_GAMES_USER", null);
+		Restart();
+	}
+
+	/// <summary>A new run of the program over the same saved data.</summary>
+	protected static void Restart()
+	{
 		UnityEngine.Engine.Reset();
 		UnityEngine.Engine.SceneLoader = Scenes.Build;
-		UnityEngine.Random.seed = 7;
+		UnityEngine.Random.seed = 3;
 		SetStatic(typeof(PlayerData), "_instance", null);
 		SetStatic(typeof(Game), "_instance", null);
 		SetStatic(typeof(SoundManager), "_instance", null);

@@ -119,14 +119,24 @@ namespace UnityEngine
 				SceneLoader(level);
 		}
 
+		// The scripts of the active objects, children's before their parent's.
 		private static List<MonoBehaviour> Behaviours()
 		{
 			List<MonoBehaviour> list = new List<MonoBehaviour>();
 			foreach (GameObject root in roots.ToArray())
-				foreach (MonoBehaviour mb in root.GetComponentsInChildren<MonoBehaviour>())
-					if (mb.enabled)
-						list.Add(mb);
+				CollectBehaviours(root, list);
 			return list;
+		}
+
+		private static void CollectBehaviours(GameObject go, List<MonoBehaviour> list)
+		{
+			if (!go.activeInHierarchy)
+				return;
+			foreach (Transform child in go.transform.children.ToArray())
+				CollectBehaviours(child.gameObject, list);
+			foreach (Component c in go.components)
+				if (c is MonoBehaviour && ((MonoBehaviour)c).enabled)
+					list.Add((MonoBehaviour)c);
 		}
 
 		private static bool Alive(MonoBehaviour mb)
