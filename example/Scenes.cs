@@ -64,6 +64,14 @@ public static class Scenes
 		return tween;
 	}
 
+	// Fades its panel in from nothing.
+	private static TweenAlpha FadeIn(GameObject go)
+	{
+		TweenAlpha tween = go.AddComponent<TweenAlpha>();
+		tween.from = 0f;
+		return tween;
+	}
+
 	private static AudioSource Audio(GameObject go, string clip)
 	{
 		AudioSource source = go.AddComponent<AudioSource>();
@@ -220,7 +228,7 @@ public static class Scenes
 
 		GameObject messages = Node("PanelMessages");
 		messages.AddComponent<UIPanel>();
-		messages.AddComponent<TweenAlpha>();
+		FadeIn(messages);
 		messages.AddComponent<PanelMessages>();
 		Label("LabelMessage", messages);
 		Button("PanelButton", messages, "OK");
@@ -229,14 +237,14 @@ public static class Scenes
 
 		GameObject phone = Node("PanelPhoneMessage");
 		phone.AddComponent<UIPanel>();
-		phone.AddComponent<TweenAlpha>();
+		FadeIn(phone);
 		phone.AddComponent<TweenPosition>();
 		phone.AddComponent<PanelPhoneMessage>();
 
 		GameObject loading = Node("PanelLoading");
 		loading.AddComponent<UIPanel>();
 		PanelLoading panelLoading = loading.AddComponent<PanelLoading>();
-		Tween<TweenAlpha>(loading, 0, panelLoading, "LoadLevel");
+		FadeIn(loading).onFinished.Add(new EventDelegate(panelLoading, "LoadLevel"));
 
 		// The debug top bar makes its buttons from this prefab.
 		GameObject prefab = Button("TopBarButton", null, "");
@@ -432,6 +440,6 @@ public static class Scenes
 		GameObject loading = Node("PanelLoading");
 		loading.AddComponent<UIPanel>();
 		PanelLoading panelLoading = loading.AddComponent<PanelLoading>();
-		Tween<TweenAlpha>(loading, 0, panelLoading, "ReturnToMenu");
+		FadeIn(loading).onFinished.Add(new EventDelegate(panelLoading, "ReturnToMenu"));
 	}
 }

@@ -59,6 +59,7 @@ public class PanelSettings : MonoBehaviour
     public void LogoutUser()
     {
         GooglePlayGames.PlayGamesPlatform.Instance.SignOut();
+        PlayerData.Instance.OnUserSignOut();
         // The button is hidden at once, without waiting for sign-out to finish.
         _buttonGPGSignOut.gameObject.SetActive(false);
     }

@@ -664,14 +664,15 @@ public class PlayerData {
 
 	public void ClearCoins()
 	{
-		PlayerPrefs.SetInt(_userId+"coins", 0);
+		_coins = 0;
+		Save();
 	}
 
 	public void ClearInventory()
 	{
-		// Changes only the stored string. Memory keeps the old state until LoadFromDisk, and any
-		// Save before that writes the old state back.
+		// Replaces the stored string and reloads it, so memory holds the default profile too.
 		PlayerPrefs.SetString(_userId+PlayerPrefsGameKey, "levels:level_suburbs|purchased_boards:board_default|purchased_balls:ball_standard|selected_board:board_default|selected_ball:ball_standard|sound_on:1|music_on:1|language:English|tutorial_complete|coins:0");
+		LoadFromDisk();
 	}
 }
 

@@ -49,6 +49,7 @@ public class UIButtonGoogleGames : MonoBehaviour {
         this.gameObject.SetActive(true);
         _panelMessages.ShowMessage(Localization.Get("msg_google_sign_in_failed"));
         _panelMessages.ShowButton();
+        PlayerData.Instance.AuthenticationFailed();
       }
       // Runs on both success and failure so the menu is never left locked.
       _panelMainMenu.EnableButtons();

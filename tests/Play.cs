@@ -51,6 +51,12 @@ public abstract class Play : IDisposable
 		t.GetField(field, BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, value);
 	}
 
+	/// <summary>The text the host shows for the label on or under the object.</summary>
+	protected static string Show(string path)
+	{
+		return Host("show " + path).Trim().Substring(path.Length + 2);
+	}
+
 	/// <summary>Runs host commands and gives what they printed.</summary>
 	protected static string Host(params string[] commands)
 	{

@@ -3,11 +3,6 @@ using Xunit;
 
 public class StageTests : Play
 {
-	private static string Show(string path)
-	{
-		return Host("show " + path).Trim().Substring(path.Length + 2);
-	}
-
 	/// <summary>The power-up placed in the stage, if any.</summary>
 	protected static PowerUpView PowerUp()
 	{
