@@ -143,7 +143,7 @@ public class PanelGameOver : MonoBehaviour
 					}
 					else if (Game.Instance.SelectedLevel.Equals(3))
 					{
-						Social.ReportScore((long)sd.Score, "LEADERBOARD_ID_6", onScoreReportResponse);
+						Social.ReportScore((long)sd.Score, "LEADERBOARD_ID_9", onScoreReportResponse);
 					}
 				}
 			}
