@@ -60,13 +60,22 @@ public abstract class Play : IDisposable
 	/// <summary>Runs host commands and gives what they printed.</summary>
 	protected static string Host(params string[] commands)
 	{
+		return Capture(() =>
+		{
+			foreach (string command in commands)
+				Program.Execute(command);
+		});
+	}
+
+	/// <summary>What the action printed.</summary>
+	protected static string Capture(Action action)
+	{
 		TextWriter console = Console.Out;
 		StringWriter output = new StringWriter();
 		Console.SetOut(output);
 		try
 		{
-			foreach (string command in commands)
-				Program.Execute(command);
+			action();
 		}
 		finally
 		{
