@@ -33,7 +33,6 @@ namespace UnityEngine
 		public float startSize = 1f;
 		public float startSpeed = 1f;
 		public float emissionRate = 10f;
-		public int particleCount;
 
 		public void Play()
 		{
@@ -53,7 +52,7 @@ namespace UnityEngine
 				isPaused = true;
 		}
 
-		public void Clear() { particleCount = 0; }
+		public void Clear() { }
 	}
 
 	public enum ForceMode
@@ -62,22 +61,21 @@ namespace UnityEngine
 		Impulse = 1
 	}
 
-	/// <summary>Forces change the velocities; nothing moves the body.</summary>
+	/// <summary>Forces change the velocities of a body of mass 1; nothing moves it.</summary>
 	public class Rigidbody : Component
 	{
 		public bool useGravity = true;
 		public Vector3 velocity;
 		public Vector3 angularVelocity;
-		public float mass = 1f;
 
 		public void AddForce(Vector3 force, ForceMode mode)
 		{
-			velocity += force * (mode == ForceMode.Impulse ? 1f / mass : Time.fixedDeltaTime / mass);
+			velocity += force * (mode == ForceMode.Impulse ? 1f : Time.fixedDeltaTime);
 		}
 
 		public void AddRelativeTorque(Vector3 torque, ForceMode mode)
 		{
-			angularVelocity += transform.rotation * torque * (mode == ForceMode.Impulse ? 1f / mass : Time.fixedDeltaTime / mass);
+			angularVelocity += transform.rotation * torque * (mode == ForceMode.Impulse ? 1f : Time.fixedDeltaTime);
 		}
 	}
 
