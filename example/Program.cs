@@ -32,10 +32,16 @@ public static class Program
 		string[] w = line.Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
 		if (w.Length == 0 || w[0].StartsWith("#"))
 			return;
-		GameObject go = w.Length > 1 && w[0] != "load" && w[0] != "wait" && w[0] != "key" ? Resolve(w[1]) : null;
+		bool onObject = Array.IndexOf(new[] { "click/2", "press/2", "release/2", "drag/5", "hit/3", "call/3", "show/2" }, w[0] + "/" + w.Length) >= 0;
+		GameObject go = onObject ? Resolve(w[1]) : null;
 		switch (w[0] + "/" + w.Length)
 		{
 			case "load/2":
+				if (!Scenes.Exists(w[1]))
+				{
+					Console.WriteLine("no scene " + w[1]);
+					return;
+				}
 				Application.LoadLevel(w[1]);
 				Engine.Frame();
 				Engine.Frame();

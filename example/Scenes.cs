@@ -15,11 +15,16 @@ public static class Scenes
 		global::BoardIds.DIVERSITY, global::BoardIds.TRIPPY_HIPPIE, global::BoardIds.AFRICA, global::BoardIds.CELTIC };
 	private static readonly int[] BoardCosts = { 0, 1000, 1500, 2000, 2500, 3000, 3500, 4000 };
 
+	public static bool Exists(string name)
+	{
+		return name == "MainMenu" || (name.Length == 8 && name.StartsWith("scene_0") && name[7] >= '1' && name[7] <= '3');
+	}
+
 	public static void Build(string name)
 	{
 		if (name == "MainMenu")
 			MainMenu();
-		else if (name.Length == 8 && name.StartsWith("scene_0") && name[7] >= '1' && name[7] <= '3')
+		else if (Exists(name))
 			Stage(name[7] - '0');
 		else
 			Console.WriteLine("no scene " + name);
