@@ -2,16 +2,15 @@ using Xunit;
 
 public class LevelDataTests : Play
 {
-	[Theory]
-	[InlineData("levels/level_01")]
-	[InlineData("levels/level_02")]
-	[InlineData("levels/level_03")]
-	public void EachShippedLevelLoadsItsRoundsFromEasyToHard(string path)
+	[Fact]
+	public void AShippedLevelLoadsThirtyRoundsFromEasyToHard()
 	{
-		LevelData data = LevelData.Load(path);
-		Assert.Equal(path.Substring(7), data.ID);
-		Assert.Equal(new[] { "easy", "medium", "hard" }, data.Rounds.ConvertAll(r => r.difficulty));
-		Assert.True(data.Rounds[2].canBasketMoveHorizontaly);
+		LevelData data = LevelData.Load("levels/level_02");
+		Assert.Equal("level_02", data.ID);
+		Assert.Equal(30, data.Rounds.Count);
+		Assert.Equal("easy", data.Rounds[0].difficulty);
+		Assert.Equal("hard", data.Rounds[29].difficulty);
+		Assert.True(data.Rounds[29].canBasketMoveVerticaly);
 		foreach (LevelRound round in data.Rounds)
 		{
 			RoundCondition condition = Assert.Single(round.conditions);

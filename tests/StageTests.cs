@@ -135,7 +135,7 @@ public class StageTests : Play
 	}
 
 	[Fact]
-	public void PointsFollowTheMultiplierStepsAndTheLastRoundDoesNotEnd()
+	public void PointsFollowTheMultiplierSteps()
 	{
 		StartMatch(GameMode.OneShotHero);
 		List<string> points = new List<string>();
@@ -147,9 +147,8 @@ public class StageTests : Play
 				roundsAt.Add(hit);
 		}
 		Assert.Equal(new[] { "+40", "+40", "+80", "+80", "+80", "+120", "+120", "+120", "+120", "+160", "+160", "+160", "+160", "+160", "+200", "+200", "+200" }, points);
-		Assert.Equal(new[] { 3, 7, 12 }, roundsAt);
-		Assert.Equal("17", Show("LabelHitsValue"));
-		Assert.Equal("4", Show("LabelRound"));
+		Assert.Equal(new[] { 3, 7, 12, 17 }, roundsAt);
+		Assert.Equal("5", Show("LabelRound"));
 	}
 
 	[Fact]
@@ -358,6 +357,13 @@ public class StageTests : Play
 		Assert.Contains("ACHIEVEMENT_ID_CUP_SCORE_1 progress 1120", output);
 		Assert.DoesNotContain("ACHIEVEMENT_ID_CUP_SCORE_2", output);
 		Assert.Single(Regex.Matches(output, "ACHIEVEMENT_ID_CUP_MULTIPLIER_1 progress"));
+
+		// Six rounds take 3, 4, 5, 5, 5 and 5 hits; the round achievement is sent once on the way.
+		for (int hit = 12; hit < 27; hit++)
+			output += Shot("clean");
+		Assert.Equal(6, _level.CurrentRound);
+		Assert.Single(Regex.Matches(output, "ACHIEVEMENT_ID_CUP_ROUND_1 progress"));
+		Assert.DoesNotContain("ACHIEVEMENT_ID_CUP_ROUND_2", output);
 	}
 
 	[Fact]
