@@ -25,6 +25,8 @@ public static class Program
 				Console.WriteLine("error: " + e.GetType().Name + ": " + e.Message);
 			}
 		}
+		// The end of the input is the player closing the game: Unity writes PlayerPrefs then.
+		PlayerPrefs.Save();
 	}
 
 	public static void Execute(string line)

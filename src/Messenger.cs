@@ -26,23 +26,23 @@ public enum PowerUpType{
 /// <summary>
 /// Hands an event to every listener added under its name. An event nobody listens to does nothing.
 /// </summary>
-static public class Messenger {
-	static internal Dictionary<string, Delegate> eventTable = new Dictionary<string, Delegate>();
+public static class Messenger {
+	internal static Dictionary<string, Delegate> eventTable = new Dictionary<string, Delegate>();
 
-	static public void AddListener(string eventType, Callback handler) {
+	public static void AddListener(string eventType, Callback handler) {
 		Delegate d;
 		eventTable.TryGetValue(eventType, out d);
 		eventTable[eventType] = Delegate.Combine(d, handler);
 	}
 
-	static public void RemoveListener(string eventType, Callback handler) {
+	public static void RemoveListener(string eventType, Callback handler) {
 		Delegate d;
 		if (eventTable.TryGetValue(eventType, out d)) {
 			eventTable[eventType] = Delegate.Remove(d, handler);
 		}
 	}
 
-	static public void Broadcast(string eventType) {
+	public static void Broadcast(string eventType) {
 		Delegate d;
 		if (eventTable.TryGetValue(eventType, out d) && d is Callback) {
 			((Callback)d)();
@@ -50,8 +50,8 @@ static public class Messenger {
 	}
 }
 
-static public class Messenger<T, U> {
-	static public void Broadcast(string eventType, T arg1, U arg2) {
+public static class Messenger<T, U> {
+	public static void Broadcast(string eventType, T arg1, U arg2) {
 		Delegate d;
 		if (Messenger.eventTable.TryGetValue(eventType, out d) && d is Callback<T, U>) {
 			((Callback<T, U>)d)(arg1, arg2);

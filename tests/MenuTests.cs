@@ -236,9 +236,14 @@ public class MenuTests : Play
 	}
 
 	[Fact]
-	public void QuitEndsTheProgram()
+	public void QuitEndsTheProgramAndKeepsThePlayerPrefs()
 	{
+		Host("click TopBarButton(Clone)#1", "click TopBarButton(Clone)#3");
 		Assert.Contains("[Application] Quit", Host("click ButtonQuit"));
 		Assert.True(Engine.QuitRequested);
+
+		Restart();
+		Host("load MainMenu");
+		Assert.Equal(0, PlayerData.Instance.Coins);
 	}
 }

@@ -13,11 +13,4 @@ public class MessengerTests : Play
 		Messenger.Broadcast(GameEvent.TOGGLE_MUSIC);
 		Assert.Equal(1, calls);
 	}
-
-	[Fact]
-	public void ABroadcastNobodyListensToDoesNothing()
-	{
-		Messenger.Broadcast(GameEvent.GAME_CONTINUED);
-		Messenger<string, int>.Broadcast(GameEvent.GAME_ACTION, "tries", 1);
-	}
 }

@@ -59,7 +59,6 @@ namespace UnityEngine
 			foreach (MonoBehaviour mb in live)
 				if (Alive(mb))
 					Invoke(mb, "FixedUpdate");
-			Time.time += Time.deltaTime;
 			keysDown.Clear();
 			if (pendingLevel != null)
 				LoadNow();
@@ -76,7 +75,6 @@ namespace UnityEngine
 			_keysNext.Clear();
 			QuitRequested = false;
 			Time.timeScale = 1f;
-			Time.time = 0f;
 			PlayerPrefs.Reload();
 			Social.Active = new UnityEngine.SocialPlatforms.Impl.Local();
 		}
@@ -349,6 +347,7 @@ namespace UnityEngine
 		public static void Quit()
 		{
 			Console.WriteLine("[Application] Quit");
+			PlayerPrefs.Save();
 			Engine.QuitRequested = true;
 		}
 	}
@@ -356,7 +355,6 @@ namespace UnityEngine
 	public static class Time
 	{
 		public static float timeScale = 1f;
-		public static float time;
 
 		public static float deltaTime { get { return Engine.FrameSeconds * timeScale; } }
 
@@ -365,7 +363,6 @@ namespace UnityEngine
 
 	public enum KeyCode
 	{
-		None = 0,
 		Escape = 27
 	}
 

@@ -55,8 +55,6 @@ namespace UnityEngine
 		}
 
 		public static Vector3 Lerp(Vector3 a, Vector3 b, float t) { return a + (b - a) * t; }
-
-		public override string ToString() { return string.Format("({0:0.00}, {1:0.00}, {2:0.00})", x, y, z); }
 	}
 
 	/// <summary>new Quaternion() is all zeros, not the identity.</summary>

@@ -65,8 +65,6 @@ namespace UnityEngine
 
 		public int layer;
 
-		public GameObject() : this("GameObject") { }
-
 		public GameObject(string name)
 		{
 			this.name = name;
@@ -79,8 +77,6 @@ namespace UnityEngine
 		public Transform transform { get { return _transform; } }
 
 		public GameObject gameObject { get { return this; } }
-
-		public bool activeSelf { get { return active; } }
 
 		public bool activeInHierarchy
 		{

@@ -24,8 +24,6 @@ namespace ChartboostSDK
 
 	public enum CBImpressionError
 	{
-		Internal = 0,
-		NoAdFound = 3
 	}
 
 	public static class Chartboost

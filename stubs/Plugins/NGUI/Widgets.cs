@@ -7,15 +7,8 @@ public class UIWidget : MonoBehaviour
 {
 	public enum Pivot
 	{
-		TopLeft,
 		Top,
-		TopRight,
-		Left,
-		Center,
-		Right,
-		BottomLeft,
-		Bottom,
-		BottomRight
+		Center
 	}
 
 	public float alpha = 1f;
@@ -46,18 +39,10 @@ public class UIAnchor : MonoBehaviour
 {
 	public enum Side
 	{
-		BottomLeft,
-		Left,
-		TopLeft,
-		Top,
-		TopRight,
-		Right,
-		BottomRight,
-		Bottom,
-		Center
+		TopLeft
 	}
 
-	public Side side = Side.Center;
+	public Side side;
 	public Vector2 relativeOffset;
 }
 
