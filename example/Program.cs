@@ -104,7 +104,8 @@ public static class Program
 		return float.Parse(s, CultureInfo.InvariantCulture);
 	}
 
-	// A finger reaches an object only while its collider is on and its button is enabled.
+	// A finger reaches an object only while its collider is on, its button is enabled and no
+	// UIPanel over it is at alpha 0 (NGUI sends no touch to what such a panel holds).
 	private static bool Touchable(GameObject go)
 	{
 		if (go == null)
@@ -112,6 +113,8 @@ public static class Program
 		Collider collider = go.GetComponent<Collider>();
 		UIButton button = go.GetComponent<UIButton>();
 		bool ok = (collider == null || collider.enabled) && (button == null || button.isEnabled);
+		for (Transform t = go.transform; t != null && ok; t = t.parent)
+			ok = t.GetComponent<UIPanel>() == null || t.GetComponent<UIPanel>().alpha > 0f;
 		if (!ok)
 			Console.WriteLine(go.name + " takes no touch now");
 		return ok;

@@ -205,7 +205,7 @@ public static class Scenes
 		Label("LabelCoins", Node("PlayerInventoryCoins", shop));
 		Coins("ItemCostCoins", shop);
 		Sprite("ItemLockedSprite", shop);
-		Button("ButtonSelectItem", shop, "").AddComponent<InventorySelectButton>();
+		Button("ButtonSelectItem", shop, "").AddComponent<InventorySelectButton>().GetComponent<UIButton>().onClick.Add(new EventDelegate(panelInventory, "SelectItem"));
 		GameObject controls = Node("Controls", shop);
 		Button("ButtonNext", controls);
 		Button("ButtonPrevious", controls);

@@ -329,8 +329,9 @@ public class LevelManager : MonoBehaviour
 						_panelRoundComplete.OnRoundComplete(hitsToShow);
 						_panelPause.OnRoundComplete();
 						
-						// The new round's difficulty can change, so the basket candidates are
-						// rebuilt before repositioning.
+						// The new round's difficulty can change, so its data is taken and the basket
+						// candidates are rebuilt before repositioning.
+						_currentRoundData = _levelData.Rounds[Mathf.Min(CurrentRound, _levelData.Rounds.Count-1)];
 						RandomizeBasketPositions();
 					}
 					
@@ -883,6 +884,7 @@ public class LevelManager : MonoBehaviour
 		
 		RoundCondition rc;
 		LevelRound roundData = _levelData.Rounds[CurrentRound];
+		_currentRoundData = roundData;
 		
 		_basket.CanMoveHorizontaly = roundData.canBasketMoveHorizontaly;
 		_basket.CanMoveVerticaly = roundData.canBasketMoveVerticaly;

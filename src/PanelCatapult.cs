@@ -27,6 +27,5 @@ public class PanelCatapult : MonoBehaviour {
 
 	private void SetShown(bool shown) {
 		GetComponent<UIPanel>().alpha = shown ? 1f : 0f;
-		GameObject.Find("ButtonBallCatapult").GetComponent<BoxCollider>().enabled = shown;
 	}
 }

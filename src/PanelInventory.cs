@@ -122,13 +122,13 @@ public class PanelInventory : MonoBehaviour {
 
         _currentBallID  = PlayerData.Instance.EquipedBall;
         _currentBoardID = PlayerData.Instance.EquipedBoard;
+        UpdateInventory();
 
         _buttonItemNext.GetComponent<UIButton>().isEnabled = false;
         _buttonItemPrevious.GetComponent<UIButton>().isEnabled = false;
         _buttonItemSelect.GetComponent<UIButton>().isEnabled = false;
 
         _itemLocked.SetActive(false);
-        UpdateInventory();
 
         _viewBoards = true;
 

@@ -109,7 +109,7 @@ public class MenuTests : Play
 	[Fact]
 	public void ShopBuysAndEquipsItemsThatTheStageThenShows()
 	{
-		Host("call PanelInventory ShowInventory", "wait 1.1", "call PanelInventory ShowNextItem", "call PanelInventory SelectItem");
+		Host("call PanelInventory ShowInventory", "wait 1.1", "call PanelInventory ShowNextItem", "click PanelInventory/ButtonSelectItem");
 		Assert.Equal("Whitey", Show("PanelInventory/ItemNameLabel"));
 		Assert.Equal("Not enough coins!", Show("PanelMessages/LabelMessage"));
 		Assert.Equal("board_default", PlayerData.Instance.EquipedBoard);
@@ -125,6 +125,9 @@ public class MenuTests : Play
 		Assert.Equal("ball_street", PlayerData.Instance.EquipedBall);
 		Host("call PanelInventory HideInventory", "wait 1.1");
 		Assert.Equal("whitey", GameObject.Find("BoardFront").GetComponent<MeshRenderer>().material.name);
+		// A tap during the camera move is refused.
+		Assert.Contains("takes no touch now", Host("call PanelInventory ShowInventory", "click PanelInventory/ButtonSelectItem"));
+		Assert.Equal("whitey", PlayerData.Instance.EquipedBoard);
 
 		Restart();
 		Host("load scene_01", "wait 0.1");

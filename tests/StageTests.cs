@@ -163,11 +163,14 @@ public class StageTests : Play
 		Assert.Equal("1", Show("LabelCurrentRound"));
 		Host("wait 1");
 		Assert.Equal(1f, GameObject.Find("PanelRoundComplete").GetComponent<TweenTransform>().tweenFactor);
+		Assert.Contains("takes no touch", Host("drag ButtonBallCatapult 0 -2 0", "release ButtonBallCatapult"));
 
 		Transform hoop = GameObject.Find("BasketContainer/Basket").transform;
 		Vector3 before = hoop.localPosition;
 		Host("click ButtonNextRound", "wait 0.5");
 		Assert.Equal("2", Show("LabelRound"));
+		// Medium basket spots stand 4 and 5 deep.
+		Assert.InRange(GameObject.Find("BasketContainer").transform.position.z, 4f, 5f);
 		Assert.NotEqual(before.x, hoop.localPosition.x);
 		Assert.Equal(before.y, hoop.localPosition.y);
 		Assert.Equal("+40", Regex.Match(Shot("normal"), @"\+\d+").Value);
@@ -264,6 +267,9 @@ public class StageTests : Play
 		Host("click ButtonContinue", "wait 0.1");
 		Assert.Equal(flying.z, ball.velocity.z);
 		Assert.Equal(1f, GameObject.Find("PanelHUD").GetComponent<UIPanel>().alpha);
+		// Resume restored the time scale of its Start (1), so the 2 s reset runs at real time.
+		Host("hit Ball floor", "wait 2.2");
+		Assert.Contains("+40", Shot("clean"));
 	}
 
 	[Fact]
@@ -278,6 +284,7 @@ public class StageTests : Play
 		Assert.Contains("[Chartboost] show interstitial at Game Over", output);
 		Assert.Equal(8, PlayerData.Instance.Coins);
 		Assert.Equal(40, PlayerData.Instance.HighScore);
+		Assert.Contains("takes no touch", Host("release ButtonBallCatapult"));
 		Assert.False(GameObject.Find("ButtonTryAgain").GetComponent<UIButton>().isEnabled);
 		Host("wait 8");
 		Assert.Equal("40", Show("Points/LabelPoints"));
@@ -325,11 +332,14 @@ public class StageTests : Play
 	public void RestartBeginsAgainAndMenuGoesBackToTheMainMenu()
 	{
 		StartMatch(GameMode.Arcade);
-		Shot("clean");
+		for (int hit = 0; hit < 3; hit++)
+			Shot("clean");
 		Shot("miss");
 		Host("click ButtonTryAgain", "wait 0.1");
 		Assert.Equal("0", Show("LabelScore"));
 		Assert.Equal("1", Show("LabelRound"));
+		// Easy basket spots stand 2 and 3 deep.
+		Assert.InRange(GameObject.Find("BasketContainer").transform.position.z, 2f, 3f);
 		Assert.Equal("hud_ball_active", Sprite("HUDBall10"));
 		Assert.Contains("+40", Shot("clean"));
 		Assert.Equal("40", Show("LabelScore"));

@@ -134,6 +134,7 @@ namespace UnityEngine
 		public static float Cos(float f) { return (float)Math.Cos(f); }
 		public static float Sin(float f) { return (float)Math.Sin(f); }
 		public static float Clamp(float value, float min, float max) { return value < min ? min : (value > max ? max : value); }
+		public static int Min(int a, int b) { return Math.Min(a, b); }
 		public static int RoundToInt(float f) { return (int)Math.Round(f); }
 	}
 
