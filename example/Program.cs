@@ -149,17 +149,9 @@ public static class Program
 			return;
 		foreach (MonoBehaviour script in go.GetComponents<MonoBehaviour>())
 		{
-			MethodInfo m = script.GetType().GetMethod(method, BindingFlags.Public | BindingFlags.Instance, null, Type.EmptyTypes, null);
-			if (m != null)
+			if (script.GetType().GetMethod(method, BindingFlags.Public | BindingFlags.Instance, null, Type.EmptyTypes, null) != null)
 			{
-				try
-				{
-					m.Invoke(script, null);
-				}
-				catch (TargetInvocationException e)
-				{
-					System.Runtime.ExceptionServices.ExceptionDispatchInfo.Capture(e.InnerException).Throw();
-				}
+				Engine.Invoke(script, method);
 				return;
 			}
 		}

@@ -205,7 +205,9 @@ public static class Scenes
 		Label("LabelCoins", Node("PlayerInventoryCoins", shop));
 		Coins("ItemCostCoins", shop);
 		Sprite("ItemLockedSprite", shop);
-		Button("ButtonSelectItem", shop, "").AddComponent<InventorySelectButton>().GetComponent<UIButton>().onClick.Add(new EventDelegate(panelInventory, "SelectItem"));
+		GameObject selectItem = Button("ButtonSelectItem", shop, "");
+		selectItem.AddComponent<InventorySelectButton>();
+		selectItem.GetComponent<UIButton>().onClick.Add(new EventDelegate(panelInventory, "SelectItem"));
 		GameObject controls = Node("Controls", shop);
 		Button("ButtonNext", controls);
 		Button("ButtonPrevious", controls);

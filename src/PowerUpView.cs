@@ -41,7 +41,6 @@ public class PowerUpView : MonoBehaviour {
 	}
 
 	public void Deactivate() {
-		_paused = true;
 		gameObject.SetActive(false);
 	}
 }
