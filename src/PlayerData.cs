@@ -65,7 +65,7 @@ public class PlayerData {
 	/// </summary>
 	public void LoadFromDisk()
 	{
-		string data = PlayerPrefs.GetString(_userId+PlayerPrefsGameKey, "levels:level_suburbs|purchased_boards:board_default|purchased_balls:ball_standard|selected_board:board_default|selected_ball:ball_standard|sound_on:1|music_on:1|language:English|tutorial_complete|coins:0");
+		string data = PlayerPrefs.GetString(_userId+PlayerPrefsGameKey, "levels:level_suburbs|purchased_boards:board_default|purchased_balls:ball_standard|selected_board:board_default|selected_ball:ball_standard|sound_on:1|music_on:1|language:English|coins:0");
 		FromString(data);
 	}
 
@@ -214,7 +214,8 @@ public class PlayerData {
 		output+="|music_on:"+(_isMusicOn?"1":"0");
 		output+="|language:"+Localization.language;
 		output+="|coins:"+_coins.ToString();
-		output+="|tutorial_complete";
+		if(_tutorialCompleted)
+			output+="|tutorial_complete";
 
 		return output;
 	}
@@ -521,7 +522,7 @@ public class PlayerData {
 
 	public bool PurchaseLevel(string id, int cost, string mode)
 	{
-		if(SpendCoins(cost))
+		if(cost <= _coins)
 		{
 			List<PlayerLevelData> data = LevelsPurchased;
 
@@ -533,7 +534,7 @@ public class PlayerData {
 				}
 			}
 
-			if(!found)
+			if(!found && SpendCoins(cost))
 			{
 				// New entries keep unlocked false until the profile is parsed again.
 				PlayerLevelData nld = new PlayerLevelData();
@@ -555,7 +556,7 @@ public class PlayerData {
 	{	
 		List<PlayerBallData> data = BallsPurchased;
 		
-		if(SpendCoins(cost)) 
+		if(cost <= _coins) 
 		{
 			bool found = false;
 			for(int i = 0; i < data.Count && !found; i++) 
@@ -565,7 +566,7 @@ public class PlayerData {
 				}
 			}
 			
-			if(!found)
+			if(!found && SpendCoins(cost))
 			{
 				PlayerBallData nld = new PlayerBallData();
 				nld.id = id;
@@ -592,7 +593,7 @@ public class PlayerData {
 		List<PlayerBoardData> data = BoardsPurchased;
 		
 		bool found = false;
-		if(SpendCoins(cost))
+		if(cost <= _coins)
 		{
 			for(int i = 0; i < data.Count && !found; i++) 
 			{
@@ -601,7 +602,7 @@ public class PlayerData {
 				}
 			}
 			
-			if(!found)
+			if(!found && SpendCoins(cost))
 			{
 				PlayerBoardData nld = new PlayerBoardData();
 				nld.id = id;

@@ -18,6 +18,9 @@ public class AchieveTests : Play
 		Assert.Equal(6, _achieve.getValue("down"));
 		_achieve.setValue("up", 2, true);
 		Assert.Equal(2, _achieve.getValue("up"));
+		_achieve.setValue(new[] { "up", "down" }, 4, true);
+		Assert.Equal(4, _achieve.getValue("up"));
+		Assert.Equal(4, _achieve.getValue("down"));
 	}
 
 	[Fact]
@@ -46,6 +49,7 @@ public class AchieveTests : Play
 		_achieve.setValue("plain", 5);
 
 		Assert.Equal("Tagged", Assert.Single(_achieve.checkAchievements(new[] { "round" })).name);
+		Assert.Equal("Tagged", Assert.Single(_achieve.checkCompletedAchievements(new[] { "round" })).name);
 		_achieve.resetProperties(new[] { "round" });
 		Assert.Equal(0, _achieve.getValue("tagged"));
 		Assert.Equal(5, _achieve.getValue("plain"));

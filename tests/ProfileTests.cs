@@ -27,9 +27,11 @@ public class ProfileTests : Play
 		Assert.Equal(20, PlayerData.Instance.Coins);
 		Assert.Equal(2, PlayerData.Instance.BoardsPurchased.Count);
 
-		// An item already owned is refused, but the price is still taken.
+		// An item already owned is refused, and its price is not taken.
 		Assert.False(PlayerData.Instance.PurchaseLevel("level_downtown", 20, GameMode.Arcade));
-		Assert.Equal(0, PlayerData.Instance.Coins);
+		Assert.False(PlayerData.Instance.PurchaseBall("ball_street", 10));
+		Assert.False(PlayerData.Instance.PurchaseBoard("whitey", 10));
+		Assert.Equal(20, PlayerData.Instance.Coins);
 		Assert.Equal(2, PlayerData.Instance.LevelsPurchased.Count);
 
 		Assert.True(PlayerData.Instance.PurchaseLevel("level_rooftop", 0, GameMode.Arcade));

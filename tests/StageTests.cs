@@ -27,6 +27,7 @@ public class StageTests : Play
 	{
 		Game.Instance.SelectedMode = mode;
 		Game.Instance.SelectedLevel = level;
+		PlayerData.Instance.TutorialCompleted = true;
 		string output = Host("load scene_0" + level, "call PanelStartGame OnStartGame", "call LevelManager StartGame");
 		_level = GameObject.Find("LevelManager").GetComponent<LevelManager>();
 		_round = 0;
@@ -73,6 +74,7 @@ public class StageTests : Play
 	{
 		Game.Instance.SelectedMode = mode;
 		Game.Instance.SelectedLevel = 2;
+		PlayerData.Instance.TutorialCompleted = true;
 		Host("load scene_02", "wait 0.5");
 		Assert.Equal(mode == GameMode.TimeAttack, GameObject.Find("LabelTimeValue") != null);
 		Assert.Equal(mode == GameMode.OneShotHero, GameObject.Find("LabelHitsValue") != null);
@@ -81,7 +83,7 @@ public class StageTests : Play
 			Assert.Equal("01:00", Show("LabelTimeValue"));
 		Assert.Equal("Tries", Show("LabelTriesText"));
 
-		// The default profile has finished the tutorial, so the start panel shows.
+		// A profile that has finished the tutorial gets the start panel.
 		Assert.Null(GameObject.Find("PanelTutorial"));
 		string output = Host("call PanelStartGame OnStartGame", "call LevelManager StartGame", "wait 0.1");
 		Assert.Contains("[Analytics] screen Game Start " + mode, output);
@@ -90,9 +92,8 @@ public class StageTests : Play
 	}
 
 	[Fact]
-	public void TutorialRunsWhenTheProfileLacksItAndTheFirstThrowCompletesIt()
+	public void TutorialRunsForANewProfileAndTheFirstThrowCompletesIt()
 	{
-		PlayerData.Instance.TutorialCompleted = false;
 		Game.Instance.SelectedMode = GameMode.Arcade;
 		Host("load scene_01");
 		Assert.NotNull(GameObject.Find("PanelTutorial"));
@@ -100,6 +101,10 @@ public class StageTests : Play
 		Throw();
 		Assert.Null(GameObject.Find("PanelTutorial"));
 		Assert.True(PlayerData.Instance.TutorialCompleted);
+
+		PlayerData.Instance.TutorialCompleted = false;
+		Restart();
+		Assert.False(PlayerData.Instance.TutorialCompleted);
 	}
 
 	[Fact]

@@ -183,8 +183,7 @@ namespace Achievements
 		                     bool theIgnoreActivationContraint = false)
 		{
 			for (int i = 0;i < theProp.Length; i++){
-				// This overload adds theValue to each current value instead of assigning it.
-				doSetValue(theProp[i], getValue(theProp[i]) + theValue, theIgnoreActivationContraint);
+				doSetValue(theProp[i], theValue, theIgnoreActivationContraint);
 			}
 		}
 		
@@ -332,8 +331,8 @@ namespace Achievements
 		public List<Achievement> checkCompletedAchievements(string[] theTags = null)
 		{
 			
-			// Unlike checkAchievements, this ignores theTags and reports every completed
-			// achievement again on each call; returns null when none.
+			// Like checkAchievements, a property filtered out by tags is not counted. Unlike it,
+			// this reports every completed achievement again on each call; returns null when none.
 			List<Achievement> achievements = null;
 			foreach (KeyValuePair<string, Achievement> key in mAchievements)
 			{
@@ -341,7 +340,7 @@ namespace Achievements
 				int checkedCount = 0;
 				for (int i = 0;i < anAchievement.props.Length; i++){
 					Property aProp = mProps[anAchievement.props[i]];
-					if(aProp.isCompleted()){
+					if((theTags == null || hasTag(aProp , theTags)) && aProp.isCompleted()){
 						checkedCount++;
 					}
 				}
