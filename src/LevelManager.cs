@@ -156,7 +156,7 @@ public class LevelManager : MonoBehaviour
 		Quaternion q = t.rotation;
 		Quaternion rotOffset = Quaternion.Euler(0, UnityEngine.Random.Range(-BASKET_ANGLE_OFFSET, BASKET_ANGLE_OFFSET), 0);
 		q *= rotOffset;
-		_basket.Reposition(t.position, t.rotation);
+		_basket.Reposition(t.position, q);
 		
 		_ball.Reposition();
 	}
@@ -190,6 +190,7 @@ public class LevelManager : MonoBehaviour
 		if (_basketPositionsForRound != null)
 		{
 			_basketPositionsForRound.RemoveRange(0, _basketPositionsForRound.Count);
+			_previousBasketPositions.Clear();
 		}
 		else
 		{
@@ -298,7 +299,7 @@ public class LevelManager : MonoBehaviour
 		if (_ballCompleted && !_paused && !_gameCompleted)
 		{
 			// Waits after each shot before moving the player and basket; arcade waits 2 s, other
-			// modes 1 s, and time attack 1 s after the first reset.
+			// modes 1 s.
 			if (_timerResetPositions > 0f)
 			{
 				_timerResetPositions -= Time.deltaTime;
@@ -306,7 +307,7 @@ public class LevelManager : MonoBehaviour
 			else
 			{
 				_triesLeft--;
-				_timerResetPositions = (Game.Instance.SelectedMode == "Time_Attack") ? 1f : 2f;
+				_timerResetPositions = (Game.Instance.SelectedMode == "Arcade") ? 2f : 1f;
 				
 				_ballCompleted = false;
 				
@@ -499,18 +500,17 @@ public class LevelManager : MonoBehaviour
 		string currentDifficulty = _currentRoundData.difficulty;
 		bool isValidPosition = false;
 
-		// Random.Range with ints excludes its upper bound, so only indexes 0 to Count−2 are
-		// picked.
-		int basketPosIndex = UnityEngine.Random.Range(0, _basketPositionsForRound.Count-1) ;
+		// Random.Range with ints excludes its upper bound, so any index 0 to Count−1 is picked.
+		int basketPosIndex = UnityEngine.Random.Range(0, _basketPositionsForRound.Count) ;
 		while (_previousBasketPositions.Contains(basketPosIndex))
 		{
-			basketPosIndex = UnityEngine.Random.Range(0, _basketPositionsForRound.Count-1);
+			basketPosIndex = UnityEngine.Random.Range(0, _basketPositionsForRound.Count);
 		}
 		_currentBasketPosition = _basketPositionsForRound[basketPosIndex];
 		_previousBasketPositions.Add(basketPosIndex);
-		// The history is cleared once it holds Count−1 entries, which is every index that can be
-		// picked. This lets the retry loop above always find an unused index.
-		if (_previousBasketPositions.Count == _basketPositionsForRound.Count - 1)
+		// The history is cleared once it holds every index, and whenever the candidates are
+		// rebuilt. This lets the retry loop above always find an unused index.
+		if (_previousBasketPositions.Count == _basketPositionsForRound.Count)
 		{
 			_previousBasketPositions.Clear();
 		}
@@ -888,6 +888,8 @@ public class LevelManager : MonoBehaviour
 		
 		_basket.CanMoveHorizontaly = roundData.canBasketMoveHorizontaly;
 		_basket.CanMoveVerticaly = roundData.canBasketMoveVerticaly;
+		_basket.HorizontalSpeedFactor = roundData.basketHorizontalSpeed;
+		_basket.VerticalSpeedFactor = roundData.basketVerticalSpeed;
 		
 		// A paused particle system is played and then stopped below, so it ends cleared rather
 		// than frozen.

@@ -85,7 +85,10 @@ public class StageTests : Play
 
 		// A profile that has finished the tutorial gets the start panel.
 		Assert.Null(GameObject.Find("PanelTutorial"));
+		// The next basket spot is not the one just used: both easy spots stand in each group.
+		float spot = GameObject.Find("BasketContainer").transform.position.z;
 		string output = Host("call PanelStartGame OnStartGame", "call LevelManager StartGame", "wait 0.1");
+		Assert.NotEqual(spot, GameObject.Find("BasketContainer").transform.position.z);
 		Assert.Contains("[Analytics] screen Game Start " + mode, output);
 		Assert.Equal(2f, Time.timeScale);
 		Assert.NotNull(PowerUp());
@@ -124,9 +127,10 @@ public class StageTests : Play
 		Assert.Equal("60", Show("LabelScore"));
 		Assert.Equal("2", Show("LabelMultiplier"));
 
+		// A ball that touches the board and never lands is a miss after 5 s.
 		Throw(-3f);
 		Assert.Equal(2 * slow, GameObject.Find("Ball").GetComponent<Rigidbody>().velocity.z, 3);
-		Host("wait 2.6", "wait 1.1");
+		Host("hit Ball BoardFront", "wait 2.6", "wait 1.1");
 		Assert.Equal("1", Show("LabelMultiplier"));
 		Assert.Equal("3/10", Show("LabelTriesValue"));
 		Assert.Equal("hud_ball_inactive", Sprite("HUDBall10"));
@@ -137,6 +141,14 @@ public class StageTests : Play
 		Assert.Equal(GameObject.Find("ButtonBallCatapult").GetComponent<BallCatapultController>().GetAngleFromInput().y, GameObject.Find("BallPathRenderer").transform.localRotation.y);
 		Assert.NotEqual(0f, GameObject.Find("PathPoint15").transform.localPosition.z);
 		Assert.Equal(0f, GameObject.Find("PathPoint16").transform.localPosition.z);
+		GameObject.Find("BallPathRenderer").GetComponent<BallPathRenderer>().DecreasePointsBy(4);
+		Host("wait 0.04");
+		Assert.NotEqual(0f, GameObject.Find("PathPoint13").transform.localPosition.z);
+		Assert.Equal(0f, GameObject.Find("PathPoint14").transform.localPosition.z);
+
+		// The board touched before the timed-out miss does not count against the next shot.
+		Host("release ButtonBallCatapult", "hit Ball HoopCheckUp", "hit Ball HoopCheckDown");
+		Assert.Equal("+40", Show("LabelPointsScored"));
 	}
 
 	[Fact]
@@ -179,6 +191,18 @@ public class StageTests : Play
 		Assert.NotEqual(before.x, hoop.localPosition.x);
 		Assert.Equal(before.y, hoop.localPosition.y);
 		Assert.Equal("+40", Regex.Match(Shot("normal"), @"\+\d+").Value);
+	}
+
+	[Fact]
+	public void ABasketMovingBothWaysTakesTheHoopAlong()
+	{
+		StartMatch(GameMode.Arcade, 3);
+		for (int hit = 0; hit < 3; hit++)
+			Shot("clean");
+		Host("wait 0.5");
+		Vector3 target = GameObject.Find("HoopContainer").GetComponent<ConfigurableJoint>().targetPosition;
+		Assert.Equal(GameObject.Find("BasketContainer/Basket").transform.localPosition.x, target.x);
+		Assert.Equal(GameObject.Find("BasketContainer/Basket/Board").transform.localPosition.y, target.y);
 	}
 
 	[Theory]

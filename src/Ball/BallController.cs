@@ -63,16 +63,18 @@ namespace Ball
 			// While waiting, the ball follows the aim so the launch direction matches the preview.
 			if(!_isInAir ) {
 				transform.localRotation = _catapult.GetAngleFromInput();
-			} else if(_isInAir && !_reset) {
+			} else if(_isInAir && !_reset && !_completed) {
 				// A ball in the air that hits neither floor nor hoop check is reported complete
-				// after 5 seconds anyway.
+				// after 5 seconds anyway, once, and its list is cleared as on the floor.
 				if(ResetCounter > 0) {
 					ResetCounter -= Time.deltaTime;
 				}
 				else {
 					ResetCounter = 5.0f;
 					_reset = true;
+					_completed = true;
 					NotifyBallCompleted();
+					_collisionObjects.Clear();
 				}
 			}
 		}

@@ -39,9 +39,8 @@ namespace Ball
 			
 			for(int i=0; i < _numberOfPoints; i++) {
 				PathBalls[i].gameObject.GetComponent<MeshRenderer>().material = m;
-				// Integer division makes i/_numberOfPoints zero for every i, so every point gets
-				// the same rotation.
-				PathBalls[i].gameObject.transform.localRotation = Quaternion.AngleAxis((i/_numberOfPoints)*360, Vector3.up);
+				// The points' rotations are spread evenly around the full turn.
+				PathBalls[i].gameObject.transform.localRotation = Quaternion.AngleAxis((i*360f/_numberOfPoints), Vector3.up);
 			}
 		}
 		
@@ -81,7 +80,7 @@ namespace Ball
 		
 		public void ResetPoints()
 		{
-			_numberOfPoints = _numberOfVisiblePoints;
+			_numberOfPoints = _defaultNumberOfPoints;
 		}
 		
 		public void SetNumVisiblePoints(int val)
@@ -95,7 +94,7 @@ namespace Ball
 			var factor = (_catapult.GetForce() / 35) * 4;
 			_startingVelocity = new Vector3(0, 11.75f + factor , _catapult.GetForce());
 			
-			for(int i=0; i < _numberOfVisiblePoints; i++) {
+			for(int i=0; i < Mathf.Min(_numberOfVisiblePoints, _numberOfPoints); i++) {
 				// Sample times are spaced 7 fixed steps apart.
 				Vector3 curPoint = GetTrajectoryPoint(_startPos, _startingVelocity, i*7);
 				// With no drag force every point is stacked at the origin, hiding the path.
@@ -106,8 +105,9 @@ namespace Ball
 					PathBalls[i].gameObject.transform.localPosition = new Vector3();	
 				}
 			}
-			// Points past the visible count are moved to the origin instead of being drawn.
-			for(int i=_numberOfVisiblePoints; i < _numberOfPoints; i++) {
+			// Points past the visible count, or past a decreased count, are moved to the origin
+			// instead of being drawn.
+			for(int i=Mathf.Min(_numberOfVisiblePoints, _numberOfPoints); i < PathBalls.Length; i++) {
 				PathBalls[i].gameObject.transform.localPosition = new Vector3();
 			}
 		}

@@ -78,6 +78,9 @@ namespace Basket
 				_tempPositionY.y += _directionY * (_speed * VerticalSpeedFactor);
 				_basketBoard.transform.localPosition = _tempPositionY;
 				
+				// The hoop follows the basket across and the board up and down.
+				RepositionHoop(new Vector3(_tempPositionX.x, _tempPositionY.y, _tempPositionY.z), false);
+				
 			} else if(CanMoveHorizontaly) {
 				
 				_tempPositionX = new Vector3(_basket.transform.localPosition.x, _basket.transform.localPosition.y, _basket.transform.localPosition.z);
