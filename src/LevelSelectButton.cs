@@ -43,7 +43,7 @@ public class LevelSelectButton : MonoBehaviour
         else
         {
             _panelMessages.ShowMessage(Localization.Get("msg_not_enough_coins"));
-            // ShowButton adds another close handler on every failed click.
+            // ShowButton adds the close handler once, however many clicks fail.
             _panelMessages.ShowButton();
         }
     }

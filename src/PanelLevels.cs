@@ -72,8 +72,8 @@ public class PanelLevels : MonoBehaviour {
 
 	public void ShowNextLevel(){
 
-        // The upper bound here is a fixed 3, while the Next arrow follows Stages.Length.
-        if(_currentLevel < 3){
+        // The upper bound follows Stages.Length, as the Next arrow does.
+        if(_currentLevel < _inventory.Stages.Length){
 		    _currentLevel++;
         }
 		

@@ -38,14 +38,13 @@ public class PanelMessages : MonoBehaviour
     }
 
     /// <summary>
-    /// A delegate is added on every call, so repeated calls stack several identical HideMessage
-    /// handlers on the OK button.
+    /// The HideMessage handler is added to the OK button once, however often this is called.
     /// </summary>
     public void ShowButton()
     {
         _button.SetActive(true);
         UIButton buttonOK = GameObject.Find("PanelMessages/PanelButton").GetComponent<UIButton>();
-        buttonOK.onClick.Add(new EventDelegate(this, "HideMessage"));
+        EventDelegate.Add(buttonOK.onClick, new EventDelegate(this, "HideMessage"));
         // The pivot moves to the top to leave room for the button; ShowMessage sets it back to the
         // centre.
         _label.pivot = UIWidget.Pivot.Top;

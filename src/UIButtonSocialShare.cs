@@ -27,6 +27,7 @@ public class UIButtonSocialShare : MonoBehaviour {
         screenShot = GetScreenShot();
         // The screenshot is taken but not passed on; only the text and store link are posted.
         SoomlaProfile.UpdateStory(Provider.TWITTER, "Hood Hoops rocks! :p", "", "", "", "https://play.google.com/store/apps/details?id=com.SysaRio.HoodHoops", "", "", null);
+        Destroy(screenShot);
       }
       else {
         SoomlaProfile.Login(Provider.TWITTER, "", null);
@@ -36,6 +37,7 @@ public class UIButtonSocialShare : MonoBehaviour {
       if (SoomlaProfile.IsLoggedIn(Provider.GOOGLE)) {
         screenShot = GetScreenShot();
         SoomlaProfile.UpdateStory(Provider.GOOGLE, "Hood Hoops rocks! :p", "", "", "", "https://play.google.com/store/apps/details?id=com.SysaRio.HoodHoops", "", "", null);
+        Destroy(screenShot);
       }
       else {
         SoomlaProfile.Login(Provider.GOOGLE, "", null);
@@ -63,6 +65,7 @@ public class UIButtonSocialShare : MonoBehaviour {
     // Goes through PNG and back to give a fresh texture; a new texture's size is replaced by
     // LoadImage.
     byte[] bytes = image.EncodeToPNG();
+    Destroy(image);
 
     Texture2D retTexture = new Texture2D(1440, 1920);
     retTexture.LoadImage(bytes);

@@ -100,6 +100,13 @@ public class EventDelegate
 			Engine.Invoke(_target, _methodName);
 	}
 
+	/// <summary>Adds the delegate unless one for the same callback, or script and method, is there.</summary>
+	public static void Add(List<EventDelegate> list, EventDelegate del)
+	{
+		if (!list.Exists(d => d._callback == del._callback && d._target == del._target && d._methodName == del._methodName))
+			list.Add(del);
+	}
+
 	public static void Execute(List<EventDelegate> list)
 	{
 		foreach (EventDelegate d in list.ToArray())
