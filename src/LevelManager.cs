@@ -53,8 +53,8 @@ public class LevelManager : MonoBehaviour
 	ParticleSystem _hoopFireAnimation;
 
 	int _consecutiveHits;
-	int _triesTotal = 10;
-	int _triesLeft = 10;
+	int _triesTotal = GameConfig.TriesPerRound;
+	int _triesLeft = GameConfig.TriesPerRound;
 
 	bool _paused;
 	bool _gameCompleted;
@@ -119,11 +119,11 @@ public class LevelManager : MonoBehaviour
 
 		if (Game.Instance.SelectedMode == "Arcade")
 		{
-			_ballsLeft = 10;
+			_ballsLeft = GameConfig.BallsInArcade;
 		}
 		else if (Game.Instance.SelectedMode == "One_Shot_Hero")
 		{
-			_ballsLeft = 1;
+			_ballsLeft = GameConfig.BallsInHero;
 		}
 
 		_powerUps = new Dictionary<PowerUpType, PowerUp>()
@@ -594,7 +594,7 @@ public class LevelManager : MonoBehaviour
 			}
 			
 			++_consecutiveHits;
-			if (_ballsLeft < 10)
+			if (_ballsLeft < GameConfig.BallsInArcade)
 				++_ballsLeft;
 
 			int scoreAmount = 0;
@@ -602,7 +602,7 @@ public class LevelManager : MonoBehaviour
 			{
 				// A clean hit is worth twice a normal one. With multiplier 3, the extra-multiplier
 				// power-up (+1) and double points (×2): 40 × 4 × 2 = 320.
-				scoreAmount = 40 * (_scoreMultiplier + _scoreModifier) * _bonusMultiplier;
+				scoreAmount = GameConfig.PointsClean * (_scoreMultiplier + _scoreModifier) * _bonusMultiplier;
 				Score += scoreAmount;
 				RoundScore += scoreAmount;
 				// show points gained
@@ -614,7 +614,7 @@ public class LevelManager : MonoBehaviour
 			else
 			{
 				// With the same modifiers a normal hit scores 20 × 4 × 2 = 160.
-				scoreAmount = 20 * (_scoreMultiplier + _scoreModifier) * _bonusMultiplier;
+				scoreAmount = GameConfig.PointsRegular * (_scoreMultiplier + _scoreModifier) * _bonusMultiplier;
 				Score += scoreAmount;
 				RoundScore += scoreAmount;
 				_panelHUD.ShowPoints (scoreAmount);
@@ -671,7 +671,7 @@ public class LevelManager : MonoBehaviour
 			if (Game.Instance.SelectedMode != "Time_Attack" && _ballsLeft == 0 && !_gameCompleted)
 			{
 				// Coins are a fifth of the score, rounded; a score of 1234 gives 247.
-				int coins = Mathf.RoundToInt(Score * 0.2f);
+				int coins = Mathf.RoundToInt(Score * GameConfig.PointToCoinConversionRate);
 				PlayerData.Instance.CoinsEarned(coins);
 	
 				ScoreUpdateData hitsToShow = new ScoreUpdateData();
@@ -871,11 +871,11 @@ public class LevelManager : MonoBehaviour
 
 		if (Game.Instance.SelectedMode == "Arcade")
 		{
-			_ballsLeft = 10;
+			_ballsLeft = GameConfig.BallsInArcade;
 		}
 		else if (Game.Instance.SelectedMode == "One_Shot_Hero")
 		{
-			_ballsLeft = 1;
+			_ballsLeft = GameConfig.BallsInHero;
 		}
 		
 		_gameCompleted = false;
@@ -1063,7 +1063,7 @@ public class LevelManager : MonoBehaviour
 		if (pv.Type == PowerUpType.AdditionalBall)
 		{
 			// Balls are capped at 10, the same cap used when a hit returns a ball.
-			if (_ballsLeft < 10)
+			if (_ballsLeft < GameConfig.BallsInArcade)
 			{
 				_ballsLeft++;
 				UpdateHUD();

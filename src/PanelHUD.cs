@@ -44,7 +44,7 @@ public class PanelHUD : MonoBehaviour
 	/// This is the Time_Attack countdown in seconds. It resets to 60 on restart and bonuses add to
 	/// it.
 	/// </summary>
-	private float _timeLeft = 60f;
+	private float _timeLeft = GameConfig.TimeInTimeAttack;
 	private TimeSpan _tsTimeLeft;
 	private bool _enableButtons;
 	/// <summary>
@@ -88,7 +88,7 @@ public class PanelHUD : MonoBehaviour
 
 		_labelTriesText.text = Localization.Get("hud_tries");
 		// The tries label is shown out of a fixed total of 10.
-		_labelTriesValue.text = "1/" + 10;
+		_labelTriesValue.text = "1/" + GameConfig.TriesPerRound;
 
 		if(Game.Instance.SelectedMode == "Arcade")
 		{
@@ -214,7 +214,7 @@ public class PanelHUD : MonoBehaviour
 		if (_timeLeft <= 0f && !_ballInAir) {
 
 			// Coins are 20% of the score, rounded. For example, a score of 137 gives 27 coins.
-			int coins = Mathf.RoundToInt(_levelManager.Score * 0.2f);
+			int coins = Mathf.RoundToInt(_levelManager.Score * GameConfig.PointToCoinConversionRate);
 			PlayerData.Instance.CoinsEarned(coins);
 
 			ScoreUpdateData sd = new ScoreUpdateData();
@@ -370,11 +370,11 @@ public class PanelHUD : MonoBehaviour
 		if (down) {
 			// Clean shot for bonus 5 seconds
 			if (playerScoredCount == 0 && !board) {
-				_timeLeft += 5f;
+				_timeLeft += GameConfig.TimeReturnClean;
 			}
 			// Normal shot for bonus 3 seconds
 			else {
-				_timeLeft += 3f;
+				_timeLeft += GameConfig.TimeReturnRegular;
 			}
 		}
 
@@ -405,7 +405,7 @@ public class PanelHUD : MonoBehaviour
 
 	public void ScoreUpdated(ScoreUpdateData sd)
 	{
-		_labelTriesValue.text = sd.TriesLeft + "/" + 10;
+		_labelTriesValue.text = sd.TriesLeft + "/" + GameConfig.TriesPerRound;
 
 		// The scale pulse and sound play only when the multiplier rises, not when it drops.
 		if (_currentMupltiplier < sd.Multiplier) 
@@ -518,7 +518,7 @@ public class PanelHUD : MonoBehaviour
 
 		_labelScore.text = "0";
 		_labelHighScore.text = PlayerData.Instance.HighScore.ToString("0");
-		_labelTriesValue.text = "1/" + 10;
+		_labelTriesValue.text = "1/" + GameConfig.TriesPerRound;
 		_labelRound.text = "1";
 		_labelMultiplier.text = "1";
 		_multiplierFillSprite.GetComponent<UISprite>().fillAmount = 0f;
@@ -532,7 +532,7 @@ public class PanelHUD : MonoBehaviour
 		}
 
 		if (Game.Instance.SelectedMode == "Time_Attack") {
-			_timeLeft = 60f;
+			_timeLeft = GameConfig.TimeInTimeAttack;
 		}
 
 		GetComponent<UIPanel>().alpha = 1f;

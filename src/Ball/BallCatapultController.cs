@@ -50,7 +50,7 @@ namespace Ball
 			float distance = Vector3.Distance(_origin, gameObject.transform.position);
 			
 			// Force grows linearly with drag distance: 2 units away gives 70.
-			return (35 * distance);
+			return (GameConfig.CatapultMaxForwardForce * distance);
 		}
 		
 		public Quaternion GetAngleFromInput()
@@ -59,7 +59,7 @@ namespace Ball
 			var vectorTo = (_origin - gameObject.transform.position);
 			// Dividing force by 35 gives back the raw distance, so the angle scales with drag
 			// length before the clamp.
-			var angle =  Vector3.Angle(vectorTo, Vector3.up) * (GetForce()/35);
+			var angle =  Vector3.Angle(vectorTo, Vector3.up) * (GetForce()/GameConfig.CatapultMaxForwardForce);
 			
 			// Dragging to the right side turns the aim the other way; the turn is held to 60
 			// degrees either way.

@@ -88,11 +88,11 @@ namespace Ball
 				var forceToApply = transform.forward * _catapult.GetForce();
 				// Extra lift grows with drag: distance 2 adds 8 to the base 11.75; the preview
 				// path uses the same numbers.
-				var factor = (_catapult.GetForce() / 35) * 4;
+				var factor = (_catapult.GetForce() / GameConfig.CatapultMaxForwardForce) * GameConfig.CatapultMaxAdditionalUpForce;
 				transform.localRotation = _catapult.GetAngleFromInput();
 				
 				gameObject.rigidbody.useGravity = true;
-				gameObject.rigidbody.AddForce( (11.75f + factor)* transform.up, ForceMode.Impulse);
+				gameObject.rigidbody.AddForce( (GameConfig.CatapultUpForce + factor)* transform.up, ForceMode.Impulse);
 				gameObject.rigidbody.AddForce(forceToApply, ForceMode.Impulse);
 				gameObject.rigidbody.AddRelativeTorque(Vector3.left*20, ForceMode.Force);
 				_isInAir = true;

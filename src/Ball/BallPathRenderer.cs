@@ -91,8 +91,8 @@ namespace Ball
 		private void UpdatePredictionLine() {
 			transform.localRotation = _catapult.GetAngleFromInput();
 			
-			var factor = (_catapult.GetForce() / 35) * 4;
-			_startingVelocity = new Vector3(0, 11.75f + factor , _catapult.GetForce());
+			var factor = (_catapult.GetForce() / GameConfig.CatapultMaxForwardForce) * GameConfig.CatapultMaxAdditionalUpForce;
+			_startingVelocity = new Vector3(0, GameConfig.CatapultUpForce + factor , _catapult.GetForce());
 			
 			for(int i=0; i < Mathf.Min(_numberOfVisiblePoints, _numberOfPoints); i++) {
 				// Sample times are spaced 7 fixed steps apart.
