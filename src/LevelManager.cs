@@ -107,7 +107,7 @@ public class LevelManager : MonoBehaviour
 		_hoopFireAnimation = _hoopContainer.GetComponentInChildren<ParticleSystem>();
 
 		// Sets the shot reset delay in seconds.
-		_timerResetPositions = (Game.Instance.SelectedMode == "Arcade") ? 2 : 1;
+		_timerResetPositions = (Game.Instance.SelectedMode == GameMode.Arcade) ? 2 : 1;
 
 		_currentRoundData = _levelData.Rounds[CurrentRound];
 		// Condition progress is stored on the loaded round data itself, so it is zeroed before
@@ -117,11 +117,11 @@ public class LevelManager : MonoBehaviour
 			_levelData.Rounds[CurrentRound].conditions[i].CurrentValue = 0;
 		}
 
-		if (Game.Instance.SelectedMode == "Arcade")
+		if (Game.Instance.SelectedMode == GameMode.Arcade)
 		{
 			_ballsLeft = GameConfig.BallsInArcade;
 		}
-		else if (Game.Instance.SelectedMode == "One_Shot_Hero")
+		else if (Game.Instance.SelectedMode == GameMode.OneShotHero)
 		{
 			_ballsLeft = GameConfig.BallsInHero;
 		}
@@ -252,15 +252,15 @@ public class LevelManager : MonoBehaviour
 		q *= rotOffset;
 		_basket.Reposition(t.position, q);
 		
-		if (_currentRoundData.difficulty.Equals("easy"))
+		if (_currentRoundData.difficulty.Equals(LevelRound.DIFFICULTY_EASY))
 		{
 			_ballPathRenderer.SetNumVisiblePoints(16);
 		}
-		else if (_currentRoundData.difficulty.Equals("medium"))
+		else if (_currentRoundData.difficulty.Equals(LevelRound.DIFFICULTY_MEDIUM))
 		{
 			_ballPathRenderer.SetNumVisiblePoints(17);
 		}
-		else if (_currentRoundData.difficulty.Equals("hard"))
+		else if (_currentRoundData.difficulty.Equals(LevelRound.DIFFICULTY_HARD))
 		{
 			_ballPathRenderer.SetNumVisiblePoints(18);
 		}
@@ -307,7 +307,7 @@ public class LevelManager : MonoBehaviour
 			else
 			{
 				_triesLeft--;
-				_timerResetPositions = (Game.Instance.SelectedMode == "Arcade") ? 2f : 1f;
+				_timerResetPositions = (Game.Instance.SelectedMode == GameMode.Arcade) ? 2f : 1f;
 				
 				_ballCompleted = false;
 				
@@ -318,7 +318,7 @@ public class LevelManager : MonoBehaviour
 				
 				ScoreUpdateData hitsToShow = null;
 
-				if(_ballsLeft > 0 || Game.Instance.SelectedMode == "Time_Attack")
+				if(_ballsLeft > 0 || Game.Instance.SelectedMode == GameMode.TimeAttack)
 				{
 					// Round conditions are checked only after the shot's reset delay, so the
 					// round-complete panels appear once the ball has settled.
@@ -367,15 +367,15 @@ public class LevelManager : MonoBehaviour
 
 				PowerUpType playerPowerUpType = PowerUpType.WiderHoop;
 				PowerUpType currentType = PowerUpPrefabs[powerUpIndex].GetComponent<PowerUpView>().Type;
-				if (Game.Instance.SelectedMode == "Arcade")
+				if (Game.Instance.SelectedMode == GameMode.Arcade)
 				{
 					playerPowerUpType = PowerUpType.AdditionalTime;
 				}
-				else if (Game.Instance.SelectedMode == "Time_Attack")
+				else if (Game.Instance.SelectedMode == GameMode.TimeAttack)
 				{
 					playerPowerUpType = PowerUpType.AdditionalBall;
 				}
-                else if (Game.Instance.SelectedMode == "One_Shot_Hero")
+                else if (Game.Instance.SelectedMode == GameMode.OneShotHero)
                 {
                     playerPowerUpType = PowerUpType.WiderHoop;
                 }
@@ -668,7 +668,7 @@ public class LevelManager : MonoBehaviour
 		}
 		
 			// Time attack never ends here, since its ball count is forced to zero on every throw.
-			if (Game.Instance.SelectedMode != "Time_Attack" && _ballsLeft == 0 && !_gameCompleted)
+			if (Game.Instance.SelectedMode != GameMode.TimeAttack && _ballsLeft == 0 && !_gameCompleted)
 			{
 				// Coins are a fifth of the score, rounded; a score of 1234 gives 247.
 				int coins = Mathf.RoundToInt(Score * GameConfig.PointToCoinConversionRate);
@@ -765,7 +765,7 @@ public class LevelManager : MonoBehaviour
 		
 
 		// set balls to zero in time attack
-		if (Game.Instance.SelectedMode != "Time_Attack")
+		if (Game.Instance.SelectedMode != GameMode.TimeAttack)
 		{
 			_ballsLeft --;
 		}
@@ -809,15 +809,15 @@ public class LevelManager : MonoBehaviour
 		_panelHUD.OnRoundStart(CurrentRound+1);
 		_panelPause.OnRoundStart();
 		
-		if (_currentRoundData.difficulty.Equals("easy"))
+		if (_currentRoundData.difficulty.Equals(LevelRound.DIFFICULTY_EASY))
 		{
 			_ballPathRenderer.SetNumVisiblePoints(16);
 		}
-		else if (_currentRoundData.difficulty.Equals("medium"))
+		else if (_currentRoundData.difficulty.Equals(LevelRound.DIFFICULTY_MEDIUM))
 		{
 			_ballPathRenderer.SetNumVisiblePoints(17);
 		}
-		else if (_currentRoundData.difficulty.Equals("hard"))
+		else if (_currentRoundData.difficulty.Equals(LevelRound.DIFFICULTY_HARD))
 		{
 			_ballPathRenderer.SetNumVisiblePoints(18);
 		}
@@ -869,11 +869,11 @@ public class LevelManager : MonoBehaviour
 		_previousBasketPositions.Clear();
 		_basketPositionsForRound.Clear();
 
-		if (Game.Instance.SelectedMode == "Arcade")
+		if (Game.Instance.SelectedMode == GameMode.Arcade)
 		{
 			_ballsLeft = GameConfig.BallsInArcade;
 		}
-		else if (Game.Instance.SelectedMode == "One_Shot_Hero")
+		else if (Game.Instance.SelectedMode == GameMode.OneShotHero)
 		{
 			_ballsLeft = GameConfig.BallsInHero;
 		}
@@ -929,15 +929,15 @@ public class LevelManager : MonoBehaviour
 		_powerUpView = null;
 		CreatePowerUp();
 		
-		if (_currentRoundData.difficulty.Equals("easy"))
+		if (_currentRoundData.difficulty.Equals(LevelRound.DIFFICULTY_EASY))
 		{
 			_ballPathRenderer.SetNumVisiblePoints(16);
 		}
-		else if (_currentRoundData.difficulty.Equals("medium"))
+		else if (_currentRoundData.difficulty.Equals(LevelRound.DIFFICULTY_MEDIUM))
 		{
 			_ballPathRenderer.SetNumVisiblePoints(17);
 		}
-		else if (_currentRoundData.difficulty.Equals("hard"))
+		else if (_currentRoundData.difficulty.Equals(LevelRound.DIFFICULTY_HARD))
 		{
 			_ballPathRenderer.SetNumVisiblePoints(18);
 		}

@@ -101,7 +101,7 @@ public class PanelGameOver : MonoBehaviour
 			{
 				// The leaderboard is chosen by mode and level 1 to 3. Any other level reports
 				// nothing.
-				if(Game.Instance.SelectedMode == "Arcade")
+				if(Game.Instance.SelectedMode == GameMode.Arcade)
 				{
 					if (Game.Instance.SelectedLevel.Equals(1))
 					{
@@ -116,7 +116,7 @@ public class PanelGameOver : MonoBehaviour
 						Social.ReportScore((long)sd.Score, "LEADERBOARD_ID_3", onScoreReportResponse);
 					}
 				}
-				else if(Game.Instance.SelectedMode == "Time_Attack")
+				else if(Game.Instance.SelectedMode == GameMode.TimeAttack)
 				{
 					if (Game.Instance.SelectedLevel.Equals(1))
 					{
@@ -131,7 +131,7 @@ public class PanelGameOver : MonoBehaviour
 						Social.ReportScore((long)sd.Score, "LEADERBOARD_ID_6", onScoreReportResponse);
 					}
 				}
-				else if(Game.Instance.SelectedMode == "One_Shot_Hero")
+				else if(Game.Instance.SelectedMode == GameMode.OneShotHero)
 				{
 					if (Game.Instance.SelectedLevel.Equals(1))
 					{
@@ -205,8 +205,8 @@ public class PanelGameOver : MonoBehaviour
 
 		// Other modes show an interstitial at every game over. One_Shot_Hero shows one only every
 		// third restart.
-		if (((Game.Instance.SelectedMode == "One_Shot_Hero" && _restartCount == AD_DISPLAY_RESTART_COUNT) ||
-			Game.Instance.SelectedMode != "One_Shot_Hero")) 
+		if (((Game.Instance.SelectedMode == GameMode.OneShotHero && _restartCount == AD_DISPLAY_RESTART_COUNT) ||
+			Game.Instance.SelectedMode != GameMode.OneShotHero)) 
 		{
 			Chartboost.showInterstitial(CBLocation.GameOver);
 		}

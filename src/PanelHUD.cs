@@ -90,7 +90,7 @@ public class PanelHUD : MonoBehaviour
 		// The tries label is shown out of a fixed total of 10.
 		_labelTriesValue.text = "1/" + GameConfig.TriesPerRound;
 
-		if(Game.Instance.SelectedMode == "Arcade")
+		if(Game.Instance.SelectedMode == GameMode.Arcade)
 		{
 			_iconTime.gameObject.SetActive(false);
 			_iconOneShot.gameObject.SetActive(false);
@@ -98,7 +98,7 @@ public class PanelHUD : MonoBehaviour
 			_labelTimeValue.gameObject.SetActive(false);
 			_labelHitsValue.gameObject.SetActive(false);
 		}
-		else if(Game.Instance.SelectedMode == "One_Shot_Hero")
+		else if(Game.Instance.SelectedMode == GameMode.OneShotHero)
 		{
 			_iconTime.gameObject.SetActive(false);
 			_labelTimeValue.gameObject.SetActive(false);
@@ -111,7 +111,7 @@ public class PanelHUD : MonoBehaviour
 				_ballsIcons[i].gameObject.SetActive(false);
 			}
 		}
-		else if(Game.Instance.SelectedMode == "Time_Attack")
+		else if(Game.Instance.SelectedMode == GameMode.TimeAttack)
 		{
 			_iconOneShot.gameObject.SetActive(false);
 			_labelHitsValue.gameObject.SetActive(false);
@@ -190,7 +190,7 @@ public class PanelHUD : MonoBehaviour
 	void Update()
 	{
 		// This section will be active only if the game mode is time attack
-		if (Game.Instance.SelectedMode != "Time_Attack") {
+		if (Game.Instance.SelectedMode != GameMode.TimeAttack) {
 			return;
 		}
 
@@ -392,11 +392,11 @@ public class PanelHUD : MonoBehaviour
 
 		if(PlayerData.Instance.IsSoundOn)
 		{
-			if(Game.Instance.SelectedMode.Equals("Arcade"))
+			if(Game.Instance.SelectedMode.Equals(GameMode.Arcade))
 			{
 				Whistle.Play();
 			}
-			else if(Game.Instance.SelectedMode.Equals("Time_Attack"))
+			else if(Game.Instance.SelectedMode.Equals(GameMode.TimeAttack))
 			{
 				Bell.Play();
 			}
@@ -457,7 +457,7 @@ public class PanelHUD : MonoBehaviour
 		
 		_labelHighScore.text = PlayerData.Instance.HighScore.ToString("0");
 
-		if (Game.Instance.SelectedMode == "Arcade") 
+		if (Game.Instance.SelectedMode == GameMode.Arcade) 
 		{
 			for (int i = 0; i < _ballsIcons.Length; i++) 
 			{
@@ -472,7 +472,7 @@ public class PanelHUD : MonoBehaviour
 				}
 			}
 		} 
-		else if(Game.Instance.SelectedMode == "One_Shot_Hero")
+		else if(Game.Instance.SelectedMode == GameMode.OneShotHero)
 		{
 			_labelHitsValue.text = sd.Hits.ToString();
 		}
@@ -531,7 +531,7 @@ public class PanelHUD : MonoBehaviour
 			_ballsIcons[i].GetComponent<UISprite>().spriteName = "hud_ball_active";
 		}
 
-		if (Game.Instance.SelectedMode == "Time_Attack") {
+		if (Game.Instance.SelectedMode == GameMode.TimeAttack) {
 			_timeLeft = GameConfig.TimeInTimeAttack;
 		}
 
