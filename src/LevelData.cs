@@ -17,14 +17,14 @@ public class LevelData {
 	/// </summary>
 	public static LevelData Load(string path)
 	{
-		TextAsset _xml = Resources.Load(path) as TextAsset; 
-		XmlDocument _doc = new XmlDocument(); 
+		TextAsset xml = Resources.Load(path) as TextAsset; 
+		XmlDocument doc = new XmlDocument(); 
 		// With no resolver, external DTDs and entities are never fetched while parsing.
-		_doc.XmlResolver = null;
-		_doc.LoadXml(_xml.text); 
-		XmlReader _reader = new XmlNodeReader(_doc); 
-		XmlSerializer _serializer = new XmlSerializer(typeof(LevelData)); 
+		doc.XmlResolver = null;
+		doc.LoadXml(xml.text); 
+		XmlReader reader = new XmlNodeReader(doc); 
+		XmlSerializer serializer = new XmlSerializer(typeof(LevelData)); 
 		
-		return  _serializer.Deserialize(_reader) as LevelData; 
+		return  serializer.Deserialize(reader) as LevelData; 
 	}
 }

@@ -24,10 +24,10 @@ public class LevelSelectButton : MonoBehaviour
         Purchased = purchased;
         Cost = cost;
         ID = id;
-        UILabel _buttonLabel = gameObject.GetComponentInChildren<UILabel>();
+        UILabel buttonLabel = gameObject.GetComponentInChildren<UILabel>();
         // The label changes only for levels not yet bought, so a bought level keeps its old text.
         if(!purchased)
-        	_buttonLabel.text = Localization.Get("button_unlock");
+        	buttonLabel.text = Localization.Get("button_unlock");
     }
 
     private void OnClick()

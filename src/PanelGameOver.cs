@@ -105,45 +105,45 @@ public class PanelGameOver : MonoBehaviour
 				{
 					if (Game.Instance.SelectedLevel.Equals(1))
 					{
-						Social.ReportScore((long)sd.Score, "LEADERBOARD_ID_1", onScoreReportResponse);
+						Social.ReportScore(sd.Score, "LEADERBOARD_ID_1", onScoreReportResponse);
 					}
 					else if (Game.Instance.SelectedLevel.Equals(2))
 					{
-						Social.ReportScore((long)sd.Score, "LEADERBOARD_ID_2", onScoreReportResponse);
+						Social.ReportScore(sd.Score, "LEADERBOARD_ID_2", onScoreReportResponse);
 					}
 					else if (Game.Instance.SelectedLevel.Equals(3))
 					{
-						Social.ReportScore((long)sd.Score, "LEADERBOARD_ID_3", onScoreReportResponse);
+						Social.ReportScore(sd.Score, "LEADERBOARD_ID_3", onScoreReportResponse);
 					}
 				}
 				else if(Game.Instance.SelectedMode == GameMode.TimeAttack)
 				{
 					if (Game.Instance.SelectedLevel.Equals(1))
 					{
-						Social.ReportScore((long)sd.Score, "LEADERBOARD_ID_4", onScoreReportResponse);
+						Social.ReportScore(sd.Score, "LEADERBOARD_ID_4", onScoreReportResponse);
 					}
 					else if (Game.Instance.SelectedLevel.Equals(2))
 					{
-						Social.ReportScore((long)sd.Score, "LEADERBOARD_ID_5", onScoreReportResponse);
+						Social.ReportScore(sd.Score, "LEADERBOARD_ID_5", onScoreReportResponse);
 					}
 					else if (Game.Instance.SelectedLevel.Equals(3))
 					{
-						Social.ReportScore((long)sd.Score, "LEADERBOARD_ID_6", onScoreReportResponse);
+						Social.ReportScore(sd.Score, "LEADERBOARD_ID_6", onScoreReportResponse);
 					}
 				}
 				else if(Game.Instance.SelectedMode == GameMode.OneShotHero)
 				{
 					if (Game.Instance.SelectedLevel.Equals(1))
 					{
-						Social.ReportScore((long)sd.Score, "LEADERBOARD_ID_7", onScoreReportResponse);
+						Social.ReportScore(sd.Score, "LEADERBOARD_ID_7", onScoreReportResponse);
 					}
 					else if (Game.Instance.SelectedLevel.Equals(2))
 					{
-						Social.ReportScore((long)sd.Score, "LEADERBOARD_ID_8", onScoreReportResponse);
+						Social.ReportScore(sd.Score, "LEADERBOARD_ID_8", onScoreReportResponse);
 					}
 					else if (Game.Instance.SelectedLevel.Equals(3))
 					{
-						Social.ReportScore((long)sd.Score, "LEADERBOARD_ID_9", onScoreReportResponse);
+						Social.ReportScore(sd.Score, "LEADERBOARD_ID_9", onScoreReportResponse);
 					}
 				}
 			}

@@ -44,7 +44,7 @@ public class PanelSettings : MonoBehaviour
         {
             // Localization.language is compared to each button's LanguageID; the current language
             // is drawn at full alpha and the rest at half.
-            if (Localization.language.Equals(langButtons[i].gameObject.GetComponent<LanguageButton>().LanguageID))
+            if (Localization.language.Equals(langButtons[i].LanguageID))
             {
                 langButtons[i].gameObject.GetComponent<UIButton>().defaultColor = new Color(1f, 1f, 1f, 1f);
             }

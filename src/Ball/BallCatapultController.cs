@@ -70,8 +70,7 @@ namespace Ball
 				angle = Mathf.Clamp(angle, 0, 60);
 			}
 			
-			Quaternion resAngle = Quaternion.AngleAxis( angle, Vector3.up );
-			return resAngle;
+			return Quaternion.AngleAxis( angle, Vector3.up );
 		}
 		
 		public void ResetPosition()

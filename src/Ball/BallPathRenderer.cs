@@ -120,9 +120,7 @@ namespace Ball
 			// Position after n fixed steps, with velocity and gravity scaled to one step; the (n*n
 			// + n)/2 term adds gravity once per step, as stepped integration does, rather than
 			// using n*n/2.
-			Vector3 point = startingPosition + timestep * velocity + (timestep * timestep + timestep) * fudged_gravity / 2;
-
-			return point;
+			return startingPosition + timestep * velocity + (timestep * timestep + timestep) * fudged_gravity / 2;
 		}
 		
 		public void OnBallThrown()

@@ -50,15 +50,14 @@ namespace Basket
 			// The basket snaps to the chosen spawn marker every frame, overriding Reposition.
 			if(BasketPosition != null) 
 			{
-				Vector3 pos = BasketPosition.transform.position;
-				this.gameObject.transform.position = pos;
+				this.gameObject.transform.position = BasketPosition.transform.position;
 				this.gameObject.transform.rotation = BasketPosition.transform.rotation;
 			}
 			
 			if(CanMoveHorizontaly && CanMoveVerticaly) {
 				
-				_tempPositionX = new Vector3(_basket.transform.localPosition.x, _basket.transform.localPosition.y, _basket.transform.localPosition.z);
-				_tempPositionY = new Vector3(_basketBoard.transform.localPosition.x, _basketBoard.transform.localPosition.y, _basketBoard.transform.localPosition.z);
+				_tempPositionX = _basket.transform.localPosition;
+				_tempPositionY = _basketBoard.transform.localPosition;
 					
 				// Direction flips once the edge is reached or passed, so the object may go one
 				// step past the bound before turning back.
@@ -83,7 +82,7 @@ namespace Basket
 				
 			} else if(CanMoveHorizontaly) {
 				
-				_tempPositionX = new Vector3(_basket.transform.localPosition.x, _basket.transform.localPosition.y, _basket.transform.localPosition.z);
+				_tempPositionX = _basket.transform.localPosition;
 				
 				if(_basket.transform.localPosition.x <= _originPosition.x - BOUNDS_BASKET || _basket.transform.localPosition.x >= _originPosition.x + BOUNDS_BASKET)
 				{
@@ -99,7 +98,7 @@ namespace Basket
 				
 			} else if(CanMoveVerticaly) {
 				
-				_tempPositionY = new Vector3(_basketBoard.transform.localPosition.x, _basketBoard.transform.localPosition.y, _basketBoard.transform.localPosition.z);
+				_tempPositionY = _basketBoard.transform.localPosition;
 				
 				if(_basketBoard.transform.localPosition.y <= _backboardOriginPosition.y - BOUNDS_BOARD || _basketBoard.transform.localPosition.y >= _backboardOriginPosition.y + BOUNDS_BOARD)
 				{
