@@ -316,18 +316,18 @@ public class LevelManager : MonoBehaviour
 				if(_currentShotOnPosition == MAX_SHOTS_PER_POSITION)
 					SelectRandomPlayerPosition();
 				
-				ScoreUpdateData hitsToShow = null;
+				ScoreUpdateData scoreUpdate = null;
 
 				if(_ballsLeft > 0 || Game.Instance.SelectedMode == GameMode.TimeAttack)
 				{
 					// Round conditions are checked only after the shot's reset delay, so the
 					// round-complete panels appear once the ball has settled.
-					hitsToShow = CheckRoundConditions();
-					if (hitsToShow != null)
+					scoreUpdate = CheckRoundConditions();
+					if (scoreUpdate != null)
 					{	
-						_panelCatapult.OnRoundComplete(hitsToShow);
-						_panelHUD.OnRoundComplete(hitsToShow);
-						_panelRoundComplete.OnRoundComplete(hitsToShow);
+						_panelCatapult.OnRoundComplete(scoreUpdate);
+						_panelHUD.OnRoundComplete(scoreUpdate);
+						_panelRoundComplete.OnRoundComplete(scoreUpdate);
 						_panelPause.OnRoundComplete();
 						
 						// The new round's difficulty can change, so its data is taken and the basket
@@ -459,13 +459,13 @@ public class LevelManager : MonoBehaviour
 				
 				SelectRandomPlayerPosition();
 				
-				ScoreUpdateData hitsToShow = new ScoreUpdateData();
-				hitsToShow.Score = RoundScore;
-				hitsToShow.Rounds = CurrentRound;
+				ScoreUpdateData scoreUpdate = new ScoreUpdateData();
+				scoreUpdate.Score = RoundScore;
+				scoreUpdate.Rounds = CurrentRound;
 
 				RoundScore = 0;
 
-				return hitsToShow;
+				return scoreUpdate;
 			}
 
 		return null;
@@ -557,7 +557,7 @@ public class LevelManager : MonoBehaviour
 		bool acceptHit = false;
         bool hitBackboard = false;
 
-		int validObjects = 0;
+		int otherContacts = 0;
 		// List order matters: HoopCheckDown only counts after HoopCheckUp has been seen, so only a
 		// ball that goes down through the rim scores.
 		for (int i = 0; i < objects.Count; i++)
@@ -578,13 +578,13 @@ public class LevelManager : MonoBehaviour
 				{
 					// Any other object touched, such as rim or board, still allows a hit but stops
 					// it being clean.
-					validObjects++;
+					otherContacts++;
 				}
 			}
 		}
 		if (acceptHit)
 		{
-			if (validObjects == 0  && !hitBackboard)
+			if (otherContacts == 0  && !hitBackboard)
 			{
 				++_cleanHits;
 				isCleanHit = true;
@@ -674,12 +674,12 @@ public class LevelManager : MonoBehaviour
 				int coins = Mathf.RoundToInt(Score * GameConfig.PointToCoinConversionRate);
 				PlayerData.Instance.CoinsEarned(coins);
 	
-				ScoreUpdateData hitsToShow = new ScoreUpdateData();
-				hitsToShow.Score = Score;
-				hitsToShow.Coins = coins;
-				hitsToShow.Rounds = CurrentRound+1;
+				ScoreUpdateData scoreUpdate = new ScoreUpdateData();
+				scoreUpdate.Score = Score;
+				scoreUpdate.Coins = coins;
+				scoreUpdate.Rounds = CurrentRound+1;
 				
-				OnGameOver(hitsToShow);
+				OnGameOver(scoreUpdate);
 			}
 			else
 			{
@@ -1082,13 +1082,13 @@ public class LevelManager : MonoBehaviour
 	
 	void UpdateHUD()
 	{
-		ScoreUpdateData hitsToShow = new ScoreUpdateData();
-		hitsToShow.Hits = _consecutiveHits;
-		hitsToShow.BallsLeft = _ballsLeft;
-		hitsToShow.Score = Score;
+		ScoreUpdateData scoreUpdate = new ScoreUpdateData();
+		scoreUpdate.Hits = _consecutiveHits;
+		scoreUpdate.BallsLeft = _ballsLeft;
+		scoreUpdate.Score = Score;
 		// The HUD gets tries used, not tries remaining.
-		hitsToShow.TriesLeft = _triesTotal - _triesLeft;
-		hitsToShow.Multiplier = _scoreMultiplier + _scoreModifier;
+		scoreUpdate.TriesLeft = _triesTotal - _triesLeft;
+		scoreUpdate.Multiplier = _scoreMultiplier + _scoreModifier;
 		
 		// fill is the streak minus the hits needed for the next multiplier step, so it is zero or
 		// negative while building up.
@@ -1106,12 +1106,12 @@ public class LevelManager : MonoBehaviour
 		
 		// The bar shows progress as a fraction. With multiplier 2 and 3 hits, fill = 3 − 5 = −2,
 		// giving (3 − 2) / 3 ≈ 0.33. Exactly reaching the step shows a full bar.
-		hitsToShow.MultiplierFill = ((fill == 0) ? 1 : ((_scoreMultiplier + 1) + fill) / (_scoreMultiplier + 1));
-		if (hitsToShow.MultiplierFill == 0 && _scoreMultiplier > 1)
+		scoreUpdate.MultiplierFill = ((fill == 0) ? 1 : ((_scoreMultiplier + 1) + fill) / (_scoreMultiplier + 1));
+		if (scoreUpdate.MultiplierFill == 0 && _scoreMultiplier > 1)
 		{
-			hitsToShow.MultiplierFill = 1;
+			scoreUpdate.MultiplierFill = 1;
 		}
 
-		_panelHUD.ScoreUpdated(hitsToShow);
+		_panelHUD.ScoreUpdated(scoreUpdate);
 	}
 }

@@ -349,7 +349,7 @@ public class PanelHUD : MonoBehaviour
 		bool net = false;
 		bool board = false;
 
-		int playerScoredCount = 0;
+		int otherContacts = 0;
 
 		// The hoop checks must come in order: "down" counts only after "up". Any other non-null
 		// object is counted as a contact. Null entries are skipped.
@@ -361,7 +361,7 @@ public class PanelHUD : MonoBehaviour
 				} else if (objects[i].name.Equals("HoopCheckDown") && up) {
 					down = true;
 				} else {
-					playerScoredCount++;
+					otherContacts++;
 				}
 			}
 		}
@@ -369,7 +369,7 @@ public class PanelHUD : MonoBehaviour
 		// Calculate bonus time for the time attack mode
 		if (down) {
 			// Clean shot for bonus 5 seconds
-			if (playerScoredCount == 0 && !board) {
+			if (otherContacts == 0 && !board) {
 				_timeLeft += GameConfig.TimeReturnClean;
 			}
 			// Normal shot for bonus 3 seconds
@@ -561,11 +561,11 @@ public class PanelHUD : MonoBehaviour
 	/// </summary>
 	private void SetButtonState(bool state)
 	{
-		var buttons = gameObject.GetComponentsInChildren<UIAnchor>();
+		var anchors = gameObject.GetComponentsInChildren<UIAnchor>();
 		
-		for (int i = 0; i < buttons.Length; i++)
+		for (int i = 0; i < anchors.Length; i++)
 		{
-			buttons[i].enabled = state;
+			anchors[i].enabled = state;
 		}
 	}
 	

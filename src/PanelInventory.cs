@@ -144,11 +144,11 @@ public class PanelInventory : MonoBehaviour {
         tCamera.Play();
 
 
-        TweenAlpha[] tabackArray = MainBackground.GetComponentsInChildren<TweenAlpha>();
-        for(int t=0;t < tabackArray.Length;t++){
-		    if(tabackArray[t].tweenGroup == 2){
-			    tabackArray[t].ResetToBeginning();
-			    tabackArray[t].PlayForward();
+        TweenAlpha[] backgroundTweens = MainBackground.GetComponentsInChildren<TweenAlpha>();
+        for(int t=0;t < backgroundTweens.Length;t++){
+		    if(backgroundTweens[t].tweenGroup == 2){
+			    backgroundTweens[t].ResetToBeginning();
+			    backgroundTweens[t].PlayForward();
 		    }
 		}
 
@@ -212,11 +212,11 @@ public class PanelInventory : MonoBehaviour {
         }
 
 
-        TweenAlpha[] tabackArray = MainBackground.GetComponentsInChildren<TweenAlpha>();
-        for(int t=0;t < tabackArray.Length;t++){
-		    if(tabackArray[t].tweenGroup == 1){
-			    tabackArray[t].ResetToBeginning();
-			    tabackArray[t].PlayForward();
+        TweenAlpha[] backgroundTweens = MainBackground.GetComponentsInChildren<TweenAlpha>();
+        for(int t=0;t < backgroundTweens.Length;t++){
+		    if(backgroundTweens[t].tweenGroup == 1){
+			    backgroundTweens[t].ResetToBeginning();
+			    backgroundTweens[t].PlayForward();
 		    }
 		}
     }
